@@ -52,8 +52,8 @@ public static class Player {
         fresh.ForEach(s => s.started = true);
         Send(fresh, "Start");
         Send(behaviours, "FixedUpdate");
-        var camera = Object.FindObjectOfType<Camera>();
-        var under = behaviours.OfType<Collider2D>().FirstOrDefault(c => camera != null && c.OverlapPoint(camera.ScreenToWorldPoint(Input.mousePosition)));
+        var mouse = Object.FindObjectOfType<Camera>()?.ScreenToWorldPoint(Input.mousePosition);
+        var under = behaviours.OfType<Collider2D>().FirstOrDefault(c => mouse != null && c.OverlapPoint(mouse.Value));
         if (under != hovered) {
             if (hovered != null) Send(hovered.gameObject.components, "OnMouseExit");
             if (under != null) Send(under.gameObject.components, "OnMouseEnter");
