@@ -29,8 +29,7 @@ public class GameController : MonoBehaviour {
     public void AddScore(int score)
     {
         this.score += score;
-        string s = "$" + this.score;
-        scoreLabel.text = s;
+        scoreLabel.text = "$" + this.score;
     }
 
     void Update() {
