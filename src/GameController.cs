@@ -20,7 +20,7 @@ public class GameController : MonoBehaviour {
     public List<Animal> animals;
 
     private float nextSpawn;
-    private float spawnInteval = 2.15f;
+    private float spawnInterval = 2.15f;
     private float spawnIntervalReduction = .1f;
 
     void Start() {
@@ -38,12 +38,12 @@ public class GameController : MonoBehaviour {
             Instantiate(animals[Random.Range(0,animals.Count)]);
             // The next delay is random between zero and the current interval, so spawns come in
             // uneven bursts.
-            nextSpawn = Random.Range(0f, spawnInteval);
+            nextSpawn = Random.Range(0f, spawnInterval);
         }
         // The interval shrinks by 0.1 per second until it reaches 0.25, e.g. from 2.15 this takes
         // about 19 seconds.
-        if (spawnInteval > .25) {
-            spawnInteval -= Time.deltaTime * spawnIntervalReduction;
+        if (spawnInterval > .25) {
+            spawnInterval -= Time.deltaTime * spawnIntervalReduction;
         }
         if (Input.GetKeyDown(KeyCode.Escape)) {
             // Leaving with Escape records a last score of 0, not the money earned.
