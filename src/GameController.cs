@@ -50,7 +50,7 @@ public class GameController : MonoBehaviour {
             MainMenuController.RegisterScore(0);
             SceneManager.LoadScene("MainMenu");
         }
-            if(heldAnimal != null) {
+        if(heldAnimal != null) {
             Vector3 targetPosition = mainCamera.ScreenToWorldPoint(Input.mousePosition);
             targetPosition.z = heldAnimal.transform.position.z;
             heldAnimal.transform.position = targetPosition;
