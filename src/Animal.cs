@@ -56,7 +56,6 @@ public class Animal : MonoBehaviour {
     /// underneath.
     /// </summary>
     public void Catch() {
-        GetComponent<CapsuleCollider2D>().enabled = false;
         isHeld = true;
         coll.enabled = false;
     }
